@@ -1,0 +1,20 @@
+using AutoMapper;
+using norreVel.Domain;
+using norreVel.Domain.DTOs;
+
+namespace norreVel.Interface.AutoMapperProfile
+{
+    public class cysalinOpenEstimateSettingProfile : Profile
+    {
+        /// <summary>
+        /// Both directions are registered so the record and its transfer object convert either way
+        /// with AutoMapper's default member matching.
+        /// </summary>
+        protected override void Configure()
+        {
+            Mapper.CreateMap<cysalinOpenEstimateSetting, cysalinOpenEstimateSettingDTO>();
+
+            Mapper.CreateMap<cysalinOpenEstimateSettingDTO, cysalinOpenEstimateSetting>();
+        }
+    }
+}
