@@ -12,13 +12,14 @@ using Core.Repository;
 using MyLibrary;
 using System;
 using norreVel.Domain;
+using norreVel.Interface.Repository;
 
 namespace norreVel.Repository
 {
 	/// <summary>
 	/// Holds one record per cysalinYear, keyed by year in every statement below.
 	/// </summary>
-	public class cysalinOpenEstimateSettingRepository : GenericADORepository<cysalinOpenEstimateSetting>, IDisposable
+	public class cysalinOpenEstimateSettingRepository : GenericADORepository<cysalinOpenEstimateSetting>, ItsbOpenEstimateSettingRepository, IDisposable
 	{
 		public cysalinOpenEstimateSettingRepository(string pConnectionString, string pProviderName)
 		: base(pConnectionString, pProviderName)

@@ -10,11 +10,11 @@ namespace norreVel.Interface.AutoMapperProfile
         /// Both directions are registered so the record and its transfer object convert either way
         /// with AutoMapper's default member matching.
         /// </summary>
-        protected override void Configure()
+        public cysalinOpenEstimateSettingProfile()
         {
-            Mapper.CreateMap<cysalinOpenEstimateSetting, cysalinOpenEstimateSettingDTO>();
+            CreateMap<cysalinOpenEstimateSetting, cysalinOpenEstimateSettingDTO>();
 
-            Mapper.CreateMap<cysalinOpenEstimateSettingDTO, cysalinOpenEstimateSetting>();
+            CreateMap<cysalinOpenEstimateSettingDTO, cysalinOpenEstimateSetting>();
         }
     }
 }

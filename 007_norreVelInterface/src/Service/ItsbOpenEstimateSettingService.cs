@@ -1,6 +1,5 @@
 using norreVel.Domain;
 using norreVel.Domain.DTOs;
-using norreVel.Domain.ViewModels;
 
 namespace norreVel.Interface.Service
 {
