@@ -39,14 +39,29 @@ namespace System.Data.SqlClient
         public override string ServerVersion => Inner.ServerVersion;
         public override ConnectionState State => Inner.State;
         public override void ChangeDatabase(string databaseName) => Inner.ChangeDatabase(databaseName);
-        public override void Open() => Inner.Open();
-        public override void Close() => Inner.Close();
+        private Transactions.Transaction _transaction;
+
+        public override void Open()
+        {
+            Inner.Open();
+            _transaction = Transactions.Transaction.Current;
+        }
+
+        /// <summary>As with SQL Server, a connection closed inside a transaction scope stays in its transaction until that ends.</summary>
+        public override void Close()
+        {
+            if (_transaction?.TransactionInformation.Status == Transactions.TransactionStatus.Active)
+                _transaction.TransactionCompleted += (sender, e) => Inner.Close();
+            else
+                Inner.Close();
+            _transaction = null;
+        }
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => Inner.BeginTransaction(isolationLevel);
         protected override DbCommand CreateDbCommand() => new SqlCommand(null, this);
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) Inner.Dispose();
+            if (disposing) Close();
             base.Dispose(disposing);
         }
     }

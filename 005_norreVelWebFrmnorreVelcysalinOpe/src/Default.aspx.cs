@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using Core.BaseForm;
 using DBModel;
 using MyLibrary;
+using norreVel.Domain;
 using ShareTable.DAO;
 using ToolsFun;
 
