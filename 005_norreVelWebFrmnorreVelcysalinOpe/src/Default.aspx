@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="norreVel.Web.FrmnorreVel_cysalinOpenEstimateSetting.Default" %>
+<%@ Page Language="C#" ContentType="text/html; charset=utf-8" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="norreVel.Web.FrmnorreVel_cysalinOpenEstimateSetting.Default" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">
