@@ -16,7 +16,7 @@ namespace norreVel.Tests
             return connectionString;
         }
 
-        public static object Execute(string connectionString, string sql)
+        public static object Execute(string connectionString, string sql, params object[] values)
         {
             using (DbConnection connection = DbProviderFactories.GetFactory(Provider).CreateConnection())
             {
@@ -24,6 +24,13 @@ namespace norreVel.Tests
                 connection.Open();
                 DbCommand command = connection.CreateCommand();
                 command.CommandText = sql;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    DbParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
                 return command.ExecuteScalar();
             }
         }
