@@ -49,6 +49,9 @@ namespace norreVel.Tests
             Assert.Null(row.cysalinMidYEnd);
             Assert.Equal("Y", row.IsOpenEstimate);
             Assert.Equal("M", row.IsMidOrLast);
+
+            Assert.Throws<Exception>(() => _service.NewData(new cysalinOpenEstimateSettingDTO { IsOpenEstimate = "Y" }));
+            Assert.Single(_service.SelectAllData());
         }
 
         [Fact]

@@ -83,7 +83,7 @@ namespace norreVel.Service
                 {
                     string strMsg = string.Empty;
                     int iCnt = 1;
-                    if (string.IsNullOrEmpty(pDataModel.cysalinYear.ToString()))
+                    if (pDataModel.cysalinYear == 0)
                     {
                         strMsg += (!string.IsNullOrEmpty(strMsg) ? Environment.NewLine : string.Empty) + string.Format("{0}. cysalinYear不得為空！", iCnt.ToString());
                         iCnt += 1;
