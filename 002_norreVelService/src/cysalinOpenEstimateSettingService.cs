@@ -23,15 +23,14 @@ namespace norreVel.Service
         {
             using (TransactionScope scope = new TransactionScope())
             {
-                var transaction = Transaction.Current;
                 int pRet = 0;
                 try
                 {
                     if (pDataModel != null)
                     {
                         CheckDataBeforeSave(pDataModel);
-                        var testtsbOpenEstimateSetting = Mapper.Map<cysalinOpenEstimateSetting>(pDataModel);
-                        pRet += _cysalinOpenEstimateSettingRepository.InsertData(testtsbOpenEstimateSetting);
+                        var cysalinOpenEstimateSetting = Mapper.Map<cysalinOpenEstimateSetting>(pDataModel);
+                        pRet += _cysalinOpenEstimateSettingRepository.InsertData(cysalinOpenEstimateSetting);
                         CheckDataAfterSave(pDataModel);
                     }
                     scope.Complete();
