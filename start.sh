@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 PORT=${PORT:-8080} FASTCGI_PORT=${FASTCGI_PORT:-9000}
-site=$PWD/005_norreVelWebFrmnorreVelcysalinOpe/src run=$PWD/.run
+site=$PWD/norreVel.Web run=$PWD/.run
 mkdir -p "$run" "$site/App_Data"
 [ -f "$run/nginx.pid" ] && nginx -p "$run" -c "$run/nginx.conf" -e "$run/nginx.log" -s stop || true
 [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
@@ -38,4 +38,4 @@ for i in $(seq 60); do
     curl -sf -o /dev/null "http://127.0.0.1:$PORT/SignIn.ashx?ReturnUrl=SignIn.ashx" && break
     sleep 1
 done
-echo "Site: http://127.0.0.1:$PORT/Default.aspx?MenuID=..."
+echo "Site: http://127.0.0.1:$PORT/FrmnorreVel_cysalinOpenEstimateSetting/Default.aspx?MenuID=..."

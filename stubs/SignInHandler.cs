@@ -13,7 +13,7 @@ namespace SignIn
         {
             context.Session["default_UserSysNo"] = context.Request.QueryString["UserSysNo"];
             context.Session["default_Year"] = context.Request.QueryString["Year"];
-            context.Response.Redirect(context.Request.QueryString["ReturnUrl"] ?? "Default.aspx");
+            context.Response.Redirect(context.Request.QueryString["ReturnUrl"] ?? "FrmnorreVel_cysalinOpenEstimateSetting/Default.aspx");
         }
     }
 }

@@ -12,7 +12,8 @@ namespace norreVel.Tests
     public class PageTests
     {
         private const string Menu = "TestMenu";
-        private static readonly string Database = "Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../005_norreVelWebFrmnorreVelcysalinOpe/src/App_Data/norreVel.db");
+        private const string Page = "FrmnorreVel_cysalinOpenEstimateSetting/Default.aspx?MenuID=" + Menu;
+        private static readonly string Database = "Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../norreVel.Web/App_Data/norreVel.db");
         private readonly HttpClient _client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
         {
             BaseAddress = new Uri("http://127.0.0.1:" + (Environment.GetEnvironmentVariable("PORT") ?? "8080") + "/")
@@ -28,7 +29,7 @@ namespace norreVel.Tests
         private string Open(int user, int year)
         {
             Db.Execute(Database, "DELETE FROM cysalinOpenEstimateSetting WHERE cysalinYear = @p0", year);
-            return _client.GetStringAsync($"SignIn.ashx?UserSysNo={user}&Year={year}&ReturnUrl=" + Uri.EscapeDataString("Default.aspx?MenuID=" + Menu)).Result;
+            return _client.GetStringAsync($"SignIn.ashx?UserSysNo={user}&Year={year}&ReturnUrl=" + Uri.EscapeDataString(Page)).Result;
         }
 
         private string Save(string page, string midYStart)
@@ -41,7 +42,7 @@ namespace norreVel.Tests
             form["FormView1$txttsbLastYStart"] = "190/12/1";
             form["FormView1$txttsbLastYEnd"] = "190/12/30";
             form["btnSave"] = "儲存";
-            return _client.PostAsync("Default.aspx?MenuID=" + Menu, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+            return _client.PostAsync(Page, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
         }
 
         private static object Row(int year)
@@ -75,7 +76,7 @@ namespace norreVel.Tests
             Assert.Contains("資料更新成功", Save(Open(1, 192), "190/7/1"));
 
             Assert.Equal("1 2101-07-01 00:00:00 2101-12-30 00:00:00 NL", Row(192));
-            string page = _client.GetStringAsync("Default.aspx?MenuID=" + Menu).Result;
+            string page = _client.GetStringAsync(Page).Result;
             Assert.Contains("value=\"190/7/1\"", page);
             Assert.Contains("value=\"190/12/30\"", page);
             Assert.Contains("selected=\"selected\" value=\"N\"", page);
@@ -87,7 +88,7 @@ namespace norreVel.Tests
         {
             Save(Open(1, 193), "190/7/1");
 
-            Assert.Contains("資料更新成功", Save(_client.GetStringAsync("Default.aspx?MenuID=" + Menu).Result, "190/8/8"));
+            Assert.Contains("資料更新成功", Save(_client.GetStringAsync(Page).Result, "190/8/8"));
             Assert.Equal("1 2101-08-08 00:00:00 2101-12-30 00:00:00 NL", Row(193));
         }
 
